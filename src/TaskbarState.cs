@@ -1,0 +1,7 @@
+namespace AllCharsNS
+{
+    /// <summary>
+    /// Inactive, then awaiting a first and a second taskbar click.
+    /// </summary>
+    enum TaskbarState { Inactive, WaitFirst, WaitSecond }
+}
