@@ -249,7 +249,7 @@ namespace AllCharsNS
 
         public System.Collections.IEnumerator GetEnumerator()
         {
-            throw new NotImplementedException();
+            return definitions.GetEnumerator();
         }
    }
 }
