@@ -23,7 +23,7 @@ namespace AllCharsNS
             this.owner = owner;
         }
 
-        public XmlNode XmlNode
+        internal XmlNode XmlNode
         {
             get { return node; }
         }

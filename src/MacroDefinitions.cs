@@ -188,30 +188,13 @@ namespace AllCharsNS
 
         public void RemoveAt(int index)
         {
-            MacroDefinition macro = (MacroDefinition)this[index];
-            definitions.RemoveAt(index);
-            // Unlike Remove, this throws for an uncommitted new entry, after the list entry is
-            // already gone.
-            macros.RemoveChild(macro.XmlNode);
-            RaiseListChanged(new ListChangedEventArgs(
-                ListChangedType.ItemDeleted, index));
+            Remove(this[index]);
         }
 
         public object this[int index]
         {
             get 
             {
-                // Lazily fills entries up to the requested index from the document; for example
-                // with Count 2 and index 2, Macro[3] is loaded into slot 2.
-                if (index <= definitions.Count)
-                {
-                    for (int i = definitions.Count; i <= index; ++i)
-                        definitions.Insert(i, new MacroDefinition(
-                            macros.SelectSingleNode(
-                            string.Format("Macro[{0}]", i + 1))));
-                }
-                // An index beyond Count throws here because the fill loop runs only when index is
-                // at most Count.
                 return definitions[index];
             }
             set { throw new NotImplementedException(); }
