@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -13,6 +14,14 @@ namespace AllCharsNS
         [STAThread]
         static void Main(string[] args)
         {
+            ApplicationExpiry expiry = (ApplicationExpiry)Attribute.GetCustomAttribute(
+                Assembly.GetExecutingAssembly(), typeof(ApplicationExpiry));
+            if (expiry != null && DateTime.Today > expiry.ExpiryDate)
+            {
+                MessageBox.Show(string.Format("This version expired on {0:d}.", expiry.ExpiryDate));
+                return;
+            }
+
             XmlDocument document = new XmlDocument();
             document.Load(args[0]);
             DataGrid grid = new DataGrid();
