@@ -28,10 +28,10 @@ namespace AllCharsNS
         [Fact]
         public void GridEditsAddsAndDeletesLandInTheDocument()
         {
-            Assert.Equal(new[] { "Name", "Expansion" }, ListBindingHelper.GetListItemProperties(list)
-                .Cast<PropertyDescriptor>().Select(property => property.Name));
-            PropertyDescriptor name = ListBindingHelper.GetListItemProperties(list)["Name"];
-            name.SetValue(list[0], "signature");
+            PropertyDescriptorCollection properties = ListBindingHelper.GetListItemProperties(list);
+            Assert.Equal(new[] { "Name", "Expansion" },
+                properties.Cast<PropertyDescriptor>().Select(property => property.Name));
+            properties["Name"].SetValue(list[0], "signature");
 
             IEditableObject added = (IEditableObject)list.AddNew();
             added.EndEdit();
